@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// Like Info but with no buttons, so the code here never closes it.
+/// </summary>
+public class CManage_Client_Box_Wait : AManage_Box
+{
+    public enum ETextName
+    {
+        InfoText,
+    }
+
+    public override int GetEBoxInt()
+    {
+        return (int)MiveVik_Client.EBox.CManage_Client_Box_Wait;
+    }
+
+    public override void ToRefreshLayout(int theNum)
+    {
+        if (theNum == -1)
+        {
+            textC.SetTextContent((int)ETextName.InfoText, dataStr);
+        }
+    }
+}
