@@ -178,7 +178,7 @@ public class CManage_Client_Box_Battle : AManage_Box {
             {
                 if (SBattle_Client_Unit.currentRoundUnitC != null
                     && SBattle_Client_Unit.currentRoundUnitC.eCamp
-                    == SBattle_Client_Unit.ECamp.CampCat)
+                    == SBattle_Client_Unit.ECamp.Cat)
                 {
                     buttonC.SetEnable((int)i, true);
                     buttonC.SetTextContent(i, string.Empty);
@@ -200,7 +200,7 @@ public class CManage_Client_Box_Battle : AManage_Box {
     {
         if (theIndex == (int)EButtonName.FleeButton)
         {
-            SManage_Scene.SwitchScene((int)MiveVik_Client.EScene.CManage_Client_Scene_Room);
+            SManage_Scene.SwitchScene((int)MiveVik_Client.EScene.Client_House);
         }
         else if (theIndex == (int)EButtonName.FightButton)
         {

@@ -215,7 +215,7 @@ public class SData_Client  {
 
 
     /// <summary>
-    /// Every set is saved immediately and refreshes the room box gold text. Because ToSave does
+    /// Every set is saved immediately and refreshes the house box gold text. Because ToSave does
     /// nothing until isNewGame is "false", the set inside ToNew is only persisted by the later full
     /// save.
     /// </summary>
@@ -224,7 +224,7 @@ public class SData_Client  {
             ownCatGold = value;
             ToSave("catGold");
 
-            AManage_Box boxC = SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_Room);
+            AManage_Box boxC = SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_House);
             if (boxC != null)
             {
                 boxC.textC.SetTextContent(0, SData_Client.catGold.ToString());
@@ -670,10 +670,10 @@ public class SData_Client  {
                 }
             }
 
-            AManage_Box boxC = SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_Room);
+            AManage_Box boxC = SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_House);
             if (boxC != null)
             {
-                boxC.ToRefreshLayout((int)CManage_Client_Box_Room.ELayoutName.RoomMapsRefresh);
+                boxC.ToRefreshLayout((int)CManage_Client_Box_House.ELayoutName.RoomListRefresh);
             }
         }
     }
@@ -709,10 +709,10 @@ public class SData_Client  {
             listFightTRoom[ListIndex] = tempT;
             ToSave("listFightTRoom");
 
-            AManage_Box boxC = SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_Fight_Result);
+            AManage_Box boxC = SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_Room);
             if (boxC != null)
             {
-                boxC.ToRefreshLayout((int)CManage_Client_Box_Fight_Result.ELayoutName.ResultSingleRefresh);
+                boxC.ToRefreshLayout((int)CManage_Client_Box_Room.ELayoutName.FurnitureListRefresh);
             }
         }
     }
