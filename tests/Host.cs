@@ -47,6 +47,18 @@ public static class Host
         return theOutput.Replace("\r", "").Split("\n\n");
     }
 
+    private static bool isGameStarted;
+    /// <summary>
+    /// Starts the game in this process, as the host does, up to the main menu: scene 0 registers
+    /// the class and asset tables, which it can do once a process.
+    /// </summary>
+    public static void StartGame()
+    {
+        if (isGameStarted) return;
+        isGameStarted = true;
+        Program.Start(new[] { "--data", NewDataDir() });
+    }
+
     /// <summary>A fresh, empty player prefs file for an in-process test.</summary>
     public static void FreshPrefs()
     {

@@ -16,17 +16,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        for (int i = 0; i + 1 < args.Length; i++)
-        {
-            if (args[i] == "--data") Application.persistentDataPath = args[i + 1];
-        }
-        foreach (string levelName in Enum.GetNames(typeof(MiveVik_Client.EScene)))
-        {
-            if (levelName != "Quit") Player.levels.Add(new KeyValuePair<string, Type>(levelName, Type.GetType("CScene_" + levelName + ", Assembly-CSharp")));
-        }
-        Application.LoadLevel(0);
-        for (int step = 0; step < 500 && SManage_Box.currentEBoxInt == 0 && !Player.isQuit; step++) Player.Step();
-
+        Start(args);
         string line;
         while (!Player.isQuit && (line = Console.ReadLine()) != null)
         {
@@ -39,6 +29,21 @@ public static class Program
             Player.Step();
         }
         return 0;
+    }
+
+    /// <summary>Gives the level list, loads level 0 and runs the steps up to the first box (the main menu).</summary>
+    public static void Start(string[] args)
+    {
+        for (int i = 0; i + 1 < args.Length; i++)
+        {
+            if (args[i] == "--data") Application.persistentDataPath = args[i + 1];
+        }
+        foreach (string levelName in Enum.GetNames(typeof(MiveVik_Client.EScene)))
+        {
+            if (levelName != "Quit") Player.levels.Add(new KeyValuePair<string, Type>(levelName, Type.GetType("CScene_" + levelName + ", Assembly-CSharp")));
+        }
+        Application.LoadLevel(0);
+        for (int step = 0; step < 500 && SManage_Box.currentEBoxInt == 0 && !Player.isQuit; step++) Player.Step();
     }
 
     private static void Run(string[] theWords)

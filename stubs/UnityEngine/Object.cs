@@ -381,8 +381,9 @@ namespace UnityEngine
             Input.mousePosition = theObj.transform.position;
             Behaviour selectable = (Behaviour)theObj.GetComponent<UI.Button>() ?? (Behaviour)theObj.GetComponent<UI.Slider>() ?? theObj.GetComponent<UI.InputField>();
             selectedObject = selectable != null && selectable.enabled ? theObj : null;
-            pressedObject = theObj;
-            return Send(theObj, EventSystems.EventTriggerType.PointerDown);
+            bool isSent = Send(theObj, EventSystems.EventTriggerType.PointerDown);
+            pressedObject = isSent ? theObj : null;
+            return isSent;
         }
         public static bool Drag(float theDx, float theDy)
         {
