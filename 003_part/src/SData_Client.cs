@@ -318,6 +318,11 @@ public class SData_Client  {
             }
             catch
             {
+                // Drops what loaded before the failure, so the fallback is a new game.
+                listUpTCat.Clear();
+                listDownTCat.Clear();
+                listOpenTRoom.Clear();
+                listFightTRoom.Clear();
                 ToNew();
                 ToSave("-1");
                 PlayerPrefs.SetString("isNewGame", "false");
