@@ -348,8 +348,9 @@ namespace UnityEngine
                 GameObject levelObj = new GameObject(levels[index].Key);
                 levelObj.AddComponent(levels[index].Value);
             }
-            if (isQuitAsked && !isQuit)
+            if (isQuitAsked)
             {
+                isQuitAsked = false;
                 foreach (GameObject go in SceneObjects())
                 {
                     foreach (Component comp in go.components.ToArray()) if (comp is MonoBehaviour) ((MonoBehaviour)comp).Call("OnApplicationQuit");
