@@ -20,7 +20,6 @@ namespace UnityEngine
         public float y;
         public float z;
         public Vector3(float theX, float theY, float theZ) { x = theX; y = theY; z = theZ; }
-        public Vector3(float theX, float theY) : this(theX, theY, 0) { }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
@@ -28,7 +27,6 @@ namespace UnityEngine
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-        public Vector3 normalized { get { return Normalize(this); } }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -172,7 +170,6 @@ namespace UnityEngine
         public float b;
         public float a;
         public Color(float theR, float theG, float theB, float theA) { r = theR; g = theG; b = theB; a = theA; }
-        public Color(float theR, float theG, float theB) : this(theR, theG, theB, 1f) { }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
     }

@@ -202,11 +202,11 @@ namespace UnityEngine
         internal Transform ownParent;
         internal List<Transform> children = new List<Transform>();
         public Vector3 localPosition = Vector3.zero;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
         public Transform parent { get { return ownParent; } }
-        public Transform root { get { return ownParent == null ? this : ownParent.root; } }
+        internal Transform root { get { return ownParent == null ? this : ownParent.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
@@ -238,12 +238,12 @@ namespace UnityEngine
             if (gameObject.activeInHierarchy) gameObject.AwakeAll();
         }
 
-        public Vector3 TransformPoint(Vector3 thePoint)
+        internal Vector3 TransformPoint(Vector3 thePoint)
         {
             Vector3 local = localPosition + localRotation * Vector3.Scale(localScale, thePoint);
             return ownParent == null ? local : ownParent.TransformPoint(local);
         }
-        public Vector3 InverseTransformPoint(Vector3 thePoint)
+        internal Vector3 InverseTransformPoint(Vector3 thePoint)
         {
             Vector3 local = ownParent == null ? thePoint : ownParent.InverseTransformPoint(thePoint);
             Vector3 unrotated = Quaternion.Inverse(localRotation) * (local - localPosition);

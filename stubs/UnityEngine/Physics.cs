@@ -13,11 +13,10 @@ namespace UnityEngine
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
         internal override bool GetBounds(out Vector3 theMin, out Vector3 theMax)
         {
-            Vector3 c = transform.TransformPoint(center);
+            Vector3 c = transform.position;
             Vector3 s = transform.lossyScale;
             Vector3 e = new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), Math.Abs(size.z * s.z)) / 2f;
             theMin = c - e;

@@ -51,7 +51,7 @@ namespace UnityEngine.EventSystems
 {
     public class EventSystem : Behaviour { }
 
-    public enum EventTriggerType { PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag }
+    public enum EventTriggerType { PointerDown, PointerUp, Drag }
 
     /// <summary>What the pointer event carries: the selected object at the time of the event.</summary>
     public class BaseEventData
@@ -68,7 +68,7 @@ namespace UnityEngine.EventSystems
 
         public class Entry
         {
-            public EventTriggerType eventID = EventTriggerType.PointerClick;
+            public EventTriggerType eventID;
             public TriggerEvent callback = new TriggerEvent();
         }
     }
