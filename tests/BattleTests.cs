@@ -75,6 +75,10 @@ public class BattleTests
         cat.ChooseAttack(3);
         Assert.Equal(10 - 5, SBattle_Client_Unit.listDogUnitC[0].hp);
         Assert.Equal(2, cat.atk);
+        SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_Battle).singleC.SetCurrentSingle(0, 1);
+        cat.ChooseAttack(0);
+        Assert.Equal(18 - 2, dog.hp);
+        SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_Battle).singleC.SetCurrentSingle(0, 0);
     }
 
     [Fact]
@@ -114,6 +118,32 @@ public class BattleTests
         SData_Client.UnlockFightRoomFurniture("Room1");
         Assert.Equal(80, SData_Client.catGold);
         Assert.Equal(3, SData_Client.listFightTRoom[0].currentFurnitureCount);
+    }
+
+    [Fact]
+    public void LosingEveryCatEndsInTheHouseAndOnlyTheNextPieceCounts()
+    {
+        Host.StartGame();
+        NewBattle("Dog1");
+        SData_Client.currentRoomName = "Room1";
+        SData_Client.UnlockFightRoomFurniture("Room1");
+        SData_Client.currentFurnitureListIndex = 0;
+        CBattle_Client_Unit cat = SBattle_Client_Unit.listCatUnitC[0];
+        CBattle_Client_Unit dog = SBattle_Client_Unit.listDogUnitC[0];
+        for (int i = 0; i < 10; i++) SBattle_Client_Unit.AttackUnit(dog, cat);
+        Player.Step();
+        Assert.Equal((int)MiveVik_Client.EScene.Client_House, Application.loadedLevel);
+        Assert.Equal(20, SData_Client.catGold);
+
+        SBattle_Client.ToInit();
+        SBattle_Client_Unit.InitCatUnitData(new[] { (SData_Client.TCat)SData_Client.hashCatNameAndTCat["Cat1"] });
+        SBattle_Client_Unit.InitDogUnitData("Dog1");
+        for (int i = 0; i < 5; i++) SBattle_Client_Unit.AttackUnit(SBattle_Client_Unit.listCatUnitC[0], SBattle_Client_Unit.listDogUnitC[0]);
+        Assert.Empty(SBattle_Client_Unit.listDogUnitC);
+        Assert.Equal(20, SData_Client.catGold);
+        Assert.Equal(1, SData_Client.listFightTRoom[0].currentFurnitureCount);
+        SData_Client.currentRoomName = "None";
+        for (int step = 0; step < 3; step++) Player.Step();
     }
 
     [Fact]

@@ -66,6 +66,11 @@ public class GameTests
         Assert.Contains("CatGold: 0", screens[1]);
         Assert.Contains("#19 Already Existed (disabled)", screens[1]);
         Assert.Contains("#19 \n#20 \n#21 \n#22 Cat1\n#23 Cat2\n", screens[2]);
+
+        // With three cats on standby, the next one waits for room.
+        UnityEngine.PlayerPrefs.SetString("listDownTCat", "Cat1_10_2_2_7|Cat2_20_2_2_7|Cat4_50_3_2_5");
+        screens = Play(dir, ToHouse, "click 1", "click 22", "screen");
+        Assert.Contains("#19 Standby Max (disabled)\n", screens[0]);
     }
 
     [Fact]
