@@ -264,7 +264,7 @@ namespace UnityEngine
         {
             get { return ownParent == null ? localScale : Vector3.Scale(ownParent.lossyScale, localScale); }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value.x, value.y, value.z); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value.x, value.y, value.z); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 

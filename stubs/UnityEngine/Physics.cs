@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled = true;
         internal virtual bool GetBounds(out Vector3 theMin, out Vector3 theMax) { theMin = theMax = transform.position; return false; }
     }
 
@@ -46,7 +45,7 @@ namespace UnityEngine
                 foreach (Component comp in go.components)
                 {
                     Collider col = comp as Collider;
-                    if (col != null && col.enabled) result.Add(col);
+                    if (col != null) result.Add(col);
                 }
             }
             return result;
