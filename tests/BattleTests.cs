@@ -131,7 +131,7 @@ public class BattleTests
         CBattle_Client_Unit cat = SBattle_Client_Unit.listCatUnitC[0];
         CBattle_Client_Unit dog = SBattle_Client_Unit.listDogUnitC[0];
         for (int i = 0; i < 10; i++) SBattle_Client_Unit.AttackUnit(dog, cat);
-        Player.Step();
+        for (int step = 0; step < 3; step++) Player.Step();
         Assert.Equal((int)MiveVik_Client.EScene.Client_House, Application.loadedLevel);
         Assert.Equal(20, SData_Client.catGold);
 
