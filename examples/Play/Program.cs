@@ -133,8 +133,8 @@ public static class Program
             {
                 theItems.Add(go);
                 string state = go.GetComponent<Button>() != null && !go.GetComponent<Button>().enabled ? " (disabled)" : "";
-                if (theBox.moreC != null && Array.IndexOf(theBox.moreC.moreTras, child) >= 0 && theBox.moreC.GetChoose(Array.IndexOf(theBox.moreC.moreTras, child)))
-                    state += " (chosen)";
+                int more = theBox.moreC == null ? -1 : Array.IndexOf(theBox.moreC.moreTras, child);
+                if (more >= 0 && theBox.moreC.GetChoose(more)) state += " (chosen)";
                 int row = theBox.singleC == null ? -1 : Array.IndexOf(theBox.singleC.singleTras, theTra);
                 if (row >= 0 && theBox.singleC.GetCurrentSingle(row) == index) state += " (chosen)";
                 theListing.AppendLine("#" + theItems.Count + " " + Label(go) + state);
