@@ -157,7 +157,7 @@ public class AssetTests
     {
         Host.FreshPrefs();
         File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "Resources.assetbundle"), Bundle(
-            ("Panel.prefab", Encoding.UTF8.GetBytes("Panel\n  Button pos=1,2 Image Button\n")), ("Skin.mat", new byte[0]),
+            ("Panel.png", Png(8, 8)), ("Panel.prefab", Encoding.UTF8.GetBytes("Panel\n  Button pos=1,2 Image Button\n")), ("Skin.mat", new byte[0]),
             ("Back.png", Png(64, 32)), ("Click.wav", new byte[44]), ("Notes.txt", Encoding.UTF8.GetBytes("not mapped"))));
         Step(SAsset_Resources.LoadResources());
         Assert.True(SAsset_Resources.isHadLoadResources);
@@ -169,7 +169,11 @@ public class AssetTests
         Assert.Equal(32, ((Texture2D)assets["Back"]).height);
         Assert.IsType<AudioClip>(assets["Click"]);
 
-        SAsset_Resources.InitFixedAsset();
+        string sameName = Path.Combine(AppContext.BaseDirectory, "Resources", "Images", "Ui.png");
+        Directory.CreateDirectory(Path.GetDirectoryName(sameName));
+        File.WriteAllBytes(sameName, Png(8, 8));
+        try { SAsset_Resources.InitFixedAsset(); }
+        finally { Directory.Delete(Path.GetDirectoryName(sameName), true); }
         Assert.IsType<GameObject>(SAsset_Resources.hashFixedAssetNameAndAsset["CManage_Client_Box_House"]);
         Assert.Equal(14, SAsset_Resources.hashFixedAssetNameAndAsset.Count);
     }

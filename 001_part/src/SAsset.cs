@@ -322,7 +322,7 @@ public class SAsset_Resources
         {
             if (loopAsset.GetType().ToString() == "UnityEngine.GameObject" || loopAsset.GetType().ToString() == "UnityEngine.Material" || loopAsset.GetType().ToString() == "UnityEngine.Texture2D" || loopAsset.GetType().ToString() == "UnityEngine.AudioClip")
             {
-                hashFixedAssetNameAndAsset.Add(loopAsset.name, loopAsset);
+                hashFixedAssetNameAndAsset[loopAsset.name] = loopAsset;
             }
         }
     }
@@ -343,7 +343,7 @@ public class SAsset_Resources
                 {
                     if (loopObj.GetType().ToString() == "UnityEngine.GameObject" || loopObj.GetType().ToString() == "UnityEngine.Material" || loopObj.GetType().ToString() == "UnityEngine.Texture2D" || loopObj.GetType().ToString() == "UnityEngine.AudioClip")
                     {
-                        hashDynamicAssetNameAndAsset.Add(loopObj.name, loopObj);
+                        hashDynamicAssetNameAndAsset[loopObj.name] = loopObj;
                     }
                 }
                 tempAssetBundle.Unload(false);
