@@ -73,7 +73,7 @@ public class FrameworkTests
     [Fact]
     public void BoxesOpenAndCloseAsAChainWithTheirLowerBoxesAndTakeInputWhenCurrent()
     {
-        AManage_Box a = Box("TestBoxA"), b = Box("TestBoxB"), c = Box("TestBoxC");
+        AManage_Box a = Box("TestBoxA"), b = Box("TestBoxB"), c = Box("TestBoxC"), d = Box("TestBoxD");
         Assert.False(a.GetActive());
         Assert.Equal(2, a.buttonC.buttonTras.Length);
         Assert.NotNull(a.fixedTra);
@@ -104,6 +104,15 @@ public class FrameworkTests
         a.CloseBox();
         Assert.False(b.GetActive());
         Assert.Equal(before, SManage_Box.currentEBoxInt);
+
+        c.OpenBox();
+        d.OpenBox();
+        c.CloseBox();
+        c.OpenBox();
+        c.CloseBox();
+        Assert.Equal(104, SManage_Box.currentEBoxInt);
+        d.CloseBox();
+        Assert.Equal(before, SManage_Box.currentEBoxInt);
     }
 
     [Fact]
@@ -117,13 +126,13 @@ public class FrameworkTests
         Assert.True(a.buttonC.GetActive(1));
         Image border = a.buttonC.buttonTras[0].FindChild("Border").GetComponent<Image>();
         Color baseColor = a.buttonC.buttonTras[0].GetComponent<Image>().color;
-        a.buttonC.disEnableSprites[0] = Sprite.Create((Texture2D)SManage.GetAsset(SManage.EAssetType.Texture2D, "Button_ButtonDisEnable_Image"), new Rect(), Vector2.zero);
         a.buttonC.SetEnable(0, false);
         Assert.Equal(Color.gray, a.buttonC.buttonTras[0].GetComponent<Image>().color);
         Assert.Equal("Button_ButtonDisEnable_Image", border.sprite.name);
         TestBox.log.Clear();
         Click(a.buttonC.buttonTras[0]);
         Assert.Empty(TestBox.log);
+        a.LoadAllImage();
         a.buttonC.SetEnable(0, true);
         Assert.Equal(baseColor, a.buttonC.buttonTras[0].GetComponent<Image>().color);
         Assert.Equal("Button_ButtonBorder_Image", border.sprite.name);

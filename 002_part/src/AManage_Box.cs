@@ -564,6 +564,7 @@ public abstract class AManage_Box : MonoBehaviour {
       SManage_Box.GetBoxC(afterEBoxInt).beforeEBoxInt = beforeEBoxInt;
     }
     beforeEBoxInt = 0;
+    afterEBoxInt = 0;
     CloseLowerBox(this);
   }
   private void CloseLowerBox(AManage_Box theBoxC) {
@@ -816,16 +817,14 @@ public abstract class AManage_Box : MonoBehaviour {
             }
           }
           // The same Border image is loaded twice: once as the enabled sprite, then as the
-          // disabled one. Each is shown only if the button is in that state. The stored sprite is
-          // whatever the border shows at that point. When the state does not match, that is the
-          // sprite it already had.
+          // disabled one. Each is shown only if the button is in that state, and stored either way.
           if (tempTex2D != null) {
             if (buttonC.GetEnable(tempInt)) {
               tempImg.sprite = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
             }
             tempImg.color = Color.white;
             if (tempImg.enabled == false) tempImg.enabled = true;
-            buttonC.baseSprites[tempInt] = tempImg.sprite;
+            buttonC.baseSprites[tempInt] = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
             tempTex2D = null;
           }
           tempImg = null;
@@ -880,7 +879,7 @@ public abstract class AManage_Box : MonoBehaviour {
             }
             tempImg.color = Color.white;
             if (tempImg.enabled == false) tempImg.enabled = true;
-            buttonC.disEnableSprites[tempInt] = tempImg.sprite;
+            buttonC.disEnableSprites[tempInt] = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
             tempTex2D = null;
           }
           tempImg = null;
