@@ -200,10 +200,8 @@ public class SManage
     public static Collider[] GetFaceLineCols(Transform theTra, float theFindLenght)
     {
         System.Collections.Generic.List<Collider> resultCols = new System.Collections.Generic.List<Collider>();
-        // The ray starts half a unit above the pivot; the direction reduces to forward times
-        // length plus 0.1 plus that lift, and RaycastAll normalizes it, so it tilts slightly
-        // upward.
-        RaycastHit[] findCols = Physics.RaycastAll(theTra.position + Vector3.up / 2, theTra.position + Vector3.up / 2 + theTra.forward * (theFindLenght + 0.1f) - theTra.position, theFindLenght);
+        // The ray starts half a unit above the pivot and runs straight forward.
+        RaycastHit[] findCols = Physics.RaycastAll(theTra.position + Vector3.up / 2, theTra.position + Vector3.up / 2 + theTra.forward * (theFindLenght + 0.1f) - theTra.position - Vector3.up / 2, theFindLenght);
         foreach (RaycastHit findCol in findCols)
         {
             Debug.Log(findCol.collider.name);

@@ -186,7 +186,7 @@ public class SManage_Box
         {
             if (subHashChineseAndOtherLanguage.ContainsKey(subSplitStr.Split(new char[] { ':' })[0]))
                 continue;
-            subHashChineseAndOtherLanguage.Add(subSplitStr.Split(new char[] { ':' })[0], subSplitStr.Split(new char[] { ':' })[1]);
+            subHashChineseAndOtherLanguage.Add(subSplitStr.Split(new char[] { ':' })[0], subSplitStr.Split(new char[] { ':' }, 2)[1]);
         }
         // Tables are numbered in order of addition from 1, which is how loadLanguageIndex
         // addresses them.
