@@ -147,6 +147,24 @@ public class BattleTests
     }
 
     [Fact]
+    public void AimLineFollowsTheDragWhereverTheCatButtonIs()
+    {
+        AManage_Box fight = Box(MiveVik_Client.EBox.CManage_Client_Box_Fight);
+        SBattle_Client_Cube.ToInit();
+        fight.ToRefreshLayout((int)CManage_Client_Box_Fight.ELayoutName.InitBallRefresh);
+        fight.OpenBox();
+        Player.Press(fight.buttonC.buttonTras[(int)CManage_Client_Box_Fight.EButtonName.CatButton].gameObject);
+        Player.Drag(0, 30);
+        for (int step = 0; step < 3; step++) Player.Step();
+        // Straight up: the line keeps only its fixed turn of -60 degrees.
+        Assert.Equal(300, SManage.uiCanvas.transform.FindChild("Battle_Line(Clone)").localEulerAngles.z, 0.01);
+        Player.Drag(0, -25);
+        Player.Release();
+        fight.CloseBox();
+        SBattle_Client_Cube.ToDestroy();
+    }
+
+    [Fact]
     public void CubeRowsSlideDownAndExpireAfterEightRows()
     {
         Transform fixedTra = Box(MiveVik_Client.EBox.CManage_Client_Box_Fight).fixedTra;

@@ -71,6 +71,22 @@ public class GameTests
         UnityEngine.PlayerPrefs.SetString("listDownTCat", "Cat1_10_2_2_7|Cat2_20_2_2_7|Cat4_50_3_2_5");
         screens = Play(dir, ToHouse, "click 1", "click 22", "screen");
         Assert.Contains("#19 Standby Max (disabled)\n", screens[0]);
+
+        // A row past the shop's entries has nothing to buy.
+        AManage_Box shop = BattleTests.Box(MiveVik_Client.EBox.CManage_Client_Box_Shop);
+        Host.FreshPrefs();
+        RuleTests.InitShipped();
+        string shipped = SData_Client.shopDatasStr;
+        SData_Client.shopDatasStr = "Cat_Cat6_CatGold:0";
+        shop.ToRefreshLayout(-5);
+        shop.OpenBox();
+        Assert.True(shop.buttonC.GetEnable((int)CManage_Client_Box_Shop.EButtonName.BuyButton));
+        UnityEngine.Player.Press(shop.singleC.singleTras[0].GetChild(3).gameObject);
+        UnityEngine.Player.Release();
+        Assert.False(shop.buttonC.GetEnable((int)CManage_Client_Box_Shop.EButtonName.BuyButton));
+        SData_Client.shopDatasStr = shipped;
+        shop.ToRefreshLayout(-5);
+        shop.CloseBox();
     }
 
     [Fact]

@@ -79,7 +79,7 @@ public class CManage_Client_Box_Fight : AManage_Box {
                         = new Vector2(tempSizeDelta.x, Mathf.Clamp(tempSizeDelta.y, 10, 100));
 
                     rayLineRectTra.rotation
-                        = Quaternion.FromToRotation(buttonDownPos + Vector3.up, Input.mousePosition - buttonDownPos);
+                        = Quaternion.FromToRotation(Vector3.up, Input.mousePosition - buttonDownPos);
                     rayLineRectTra.localEulerAngles
                         = new Vector3(rayLineRectTra.localEulerAngles.x, rayLineRectTra.localEulerAngles.y, rayLineRectTra.localEulerAngles.z - 60);
                 }

@@ -68,7 +68,12 @@ public class CManage_Client_Box_Shop : AManage_Box
         {
             int currentSingle = singleC.GetCurrentSingle((int)ESingleName.GoodsSingle);
             int index = currentSingle;
-            // Uses the selected row directly as the entry index.
+            // Uses the selected row directly as the entry index; a row with no entry has nothing to buy.
+            if (index > shopDataStrs.Length - 1 || shopDataStrs[0] == "-1")
+            {
+                buttonC.SetEnable((int)EButtonName.BuyButton, false);
+                return;
+            }
             string[] tempStrs = shopDataStrs[index].Split('_');
             string[] theitemStrs = tempStrs[2].Split(':');
 
