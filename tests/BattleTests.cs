@@ -147,7 +147,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void AimLineFollowsTheDragWhereverTheCatButtonIs()
+    public void AimLineTurnsFromStraightUpToTheDrag()
     {
         AManage_Box fight = Box(MiveVik_Client.EBox.CManage_Client_Box_Fight);
         SBattle_Client_Cube.ToInit();

@@ -819,12 +819,12 @@ public abstract class AManage_Box : MonoBehaviour {
           // The same Border image is loaded twice: once as the enabled sprite, then as the
           // disabled one. Each is shown only if the button is in that state, and stored either way.
           if (tempTex2D != null) {
+            buttonC.baseSprites[tempInt] = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
             if (buttonC.GetEnable(tempInt)) {
-              tempImg.sprite = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
+              tempImg.sprite = buttonC.baseSprites[tempInt];
             }
             tempImg.color = Color.white;
             if (tempImg.enabled == false) tempImg.enabled = true;
-            buttonC.baseSprites[tempInt] = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
             tempTex2D = null;
           }
           tempImg = null;
@@ -874,12 +874,12 @@ public abstract class AManage_Box : MonoBehaviour {
             }
           }
           if (tempTex2D != null) {
+            buttonC.disEnableSprites[tempInt] = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
             if (!buttonC.GetEnable(tempInt)) {
-              tempImg.sprite = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
+              tempImg.sprite = buttonC.disEnableSprites[tempInt];
             }
             tempImg.color = Color.white;
             if (tempImg.enabled == false) tempImg.enabled = true;
-            buttonC.disEnableSprites[tempInt] = Sprite.Create(tempTex2D, new Rect(0, 0, tempTex2D.width, tempTex2D.height), Vector2.zero);
             tempTex2D = null;
           }
           tempImg = null;

@@ -201,7 +201,7 @@ public class SManage
     {
         System.Collections.Generic.List<Collider> resultCols = new System.Collections.Generic.List<Collider>();
         // The ray starts half a unit above the pivot and runs straight forward.
-        RaycastHit[] findCols = Physics.RaycastAll(theTra.position + Vector3.up / 2, theTra.position + Vector3.up / 2 + theTra.forward * (theFindLenght + 0.1f) - theTra.position - Vector3.up / 2, theFindLenght);
+        RaycastHit[] findCols = Physics.RaycastAll(theTra.position + Vector3.up / 2, theTra.forward * (theFindLenght + 0.1f), theFindLenght);
         foreach (RaycastHit findCol in findCols)
         {
             Debug.Log(findCol.collider.name);
