@@ -1,3 +1,4 @@
+using FDAsset;
 using UnityEngine;
 
 /// <summary>
@@ -21,16 +22,16 @@ public class CBattle_Client_Unit : SBattle_Client_Unit.IUnit {
 	public int maxHp { get{ return tUnit.maxHp;} set{
 			tUnit.maxHp = value;
 			int listIndex = SBattle_Client_Unit.GetListIndex (this);
-			AManage_Box currentBoxC = SManage_Box.GetBoxC (9);
+			AManage_Box currentBoxC = SManage_Box.GetBoxC ((int)MiveVik_Client.EBox.CManage_Client_Box_Battle);
 			if (currentBoxC != null) {
 				if (this.eCamp == SBattle_Client_Unit.ECamp.Cat) {
 					// Reads back through the list by position, so the unit must already be in its
 					// list; during ToInit the setters are not used.
-					currentBoxC.texBarC.SetTexBarPercent (3 + listIndex, SBattle_Client_Unit.listCatUnitC [listIndex].hp / (float)SBattle_Client_Unit.listCatUnitC [listIndex].maxHp);
-					currentBoxC.texBarC.SetActive (3 + listIndex, 1);
+					currentBoxC.texBarC.SetTexBarPercent ((int)CManage_Client_Box_Battle.ETexBarName.CatHpTexBar + listIndex, SBattle_Client_Unit.listCatUnitC [listIndex].hp / (float)SBattle_Client_Unit.listCatUnitC [listIndex].maxHp);
+					currentBoxC.texBarC.SetActive ((int)CManage_Client_Box_Battle.ETexBarName.CatHpTexBar + listIndex, (int)EXActiveName.Active);
 				} else if (this.eCamp == SBattle_Client_Unit.ECamp.Dog) {
-					currentBoxC.texBarC.SetTexBarPercent (0 + listIndex, SBattle_Client_Unit.listDogUnitC [listIndex].hp / (float)SBattle_Client_Unit.listDogUnitC [listIndex].maxHp);
-					currentBoxC.texBarC.SetActive (0 + listIndex, 1);
+					currentBoxC.texBarC.SetTexBarPercent ((int)CManage_Client_Box_Battle.ETexBarName.DogHpTexBar + listIndex, SBattle_Client_Unit.listDogUnitC [listIndex].hp / (float)SBattle_Client_Unit.listDogUnitC [listIndex].maxHp);
+					currentBoxC.texBarC.SetActive ((int)CManage_Client_Box_Battle.ETexBarName.DogHpTexBar + listIndex, (int)EXActiveName.Active);
 				}
 
 			}
@@ -38,14 +39,14 @@ public class CBattle_Client_Unit : SBattle_Client_Unit.IUnit {
 	public int hp { get{ return tUnit.hp;} set{
 			tUnit.hp = value;
 			int listIndex = SBattle_Client_Unit.GetListIndex (this);
-			AManage_Box currentBoxC = SManage_Box.GetBoxC (9);
+			AManage_Box currentBoxC = SManage_Box.GetBoxC ((int)MiveVik_Client.EBox.CManage_Client_Box_Battle);
 			if (currentBoxC != null) {
 				if (this.eCamp == SBattle_Client_Unit.ECamp.Cat) {
-					currentBoxC.texBarC.SetTexBarPercent (3 + listIndex, SBattle_Client_Unit.listCatUnitC [listIndex].hp / (float)SBattle_Client_Unit.listCatUnitC [listIndex].maxHp);
-					currentBoxC.texBarC.SetActive (3 + listIndex, 1);
+					currentBoxC.texBarC.SetTexBarPercent ((int)CManage_Client_Box_Battle.ETexBarName.CatHpTexBar + listIndex, SBattle_Client_Unit.listCatUnitC [listIndex].hp / (float)SBattle_Client_Unit.listCatUnitC [listIndex].maxHp);
+					currentBoxC.texBarC.SetActive ((int)CManage_Client_Box_Battle.ETexBarName.CatHpTexBar + listIndex, (int)EXActiveName.Active);
 				} else if (this.eCamp == SBattle_Client_Unit.ECamp.Dog) {
-					currentBoxC.texBarC.SetTexBarPercent (0 + listIndex, SBattle_Client_Unit.listDogUnitC [listIndex].hp / (float)SBattle_Client_Unit.listDogUnitC [listIndex].maxHp);
-					currentBoxC.texBarC.SetActive (0 + listIndex, 1);
+					currentBoxC.texBarC.SetTexBarPercent ((int)CManage_Client_Box_Battle.ETexBarName.DogHpTexBar + listIndex, SBattle_Client_Unit.listDogUnitC [listIndex].hp / (float)SBattle_Client_Unit.listDogUnitC [listIndex].maxHp);
+					currentBoxC.texBarC.SetActive ((int)CManage_Client_Box_Battle.ETexBarName.DogHpTexBar + listIndex, (int)EXActiveName.Active);
 				}
 			}
 		} }
@@ -92,9 +93,9 @@ public class CBattle_Client_Unit : SBattle_Client_Unit.IUnit {
 	/// </summary>
 	public void ChooseAttack(int theCubePower){
 		CBattle_Client_Unit targetUnitC = null;
-		AManage_Box currentBoxC = SManage_Box.GetBoxC (9);
+		AManage_Box currentBoxC = SManage_Box.GetBoxC ((int)MiveVik_Client.EBox.CManage_Client_Box_Battle);
 		if (currentBoxC != null) {
-			int currentSelectInt = currentBoxC.singleC.GetCurrentSingle (0);
+			int currentSelectInt = currentBoxC.singleC.GetCurrentSingle ((int)CManage_Client_Box_Battle.ESingleName.DogSingle);
 			int tempInt = currentSelectInt; 
 			// A selection past the end of the dog list means no target and no attack.
 			if (tempInt <= SBattle_Client_Unit.listDogUnitC.Count - 1) {

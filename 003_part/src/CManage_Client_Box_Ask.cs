@@ -1,3 +1,4 @@
+using FDAsset;
 using UnityEngine;
 
 /// <summary>
@@ -23,7 +24,7 @@ public class CManage_Client_Box_Ask : AManage_Box
 
     public override void ToRefreshLayout(int theNum)
     {
-        if (theNum == -1)
+        if (theNum == (int)EXRefreshName.Refresh)
         {
         }
     }

@@ -1,3 +1,4 @@
+using FDAsset;
 using UnityEngine;
 
 /// <summary>
@@ -39,7 +40,7 @@ public class CManage_Client_Box_Cat : AManage_Box
     /// </summary>
     public override void ToRefreshLayout(int theNum)
     {
-        if (theNum == -1)
+        if (theNum == (int)EXRefreshName.Refresh)
         {
             ToRefreshLayout((int)ELayoutName.UpCatListRefresh);
             ToRefreshLayout((int)ELayoutName.DownCatListRefresh);

@@ -1,3 +1,4 @@
+using FDAsset;
 using UnityEngine;
 
 /// <summary>
@@ -37,7 +38,7 @@ public class CManage_Client_Box_House : AManage_Box
 
     public override void ToRefreshLayout(int theNum)
     {
-        if (theNum == -1)
+        if (theNum == (int)EXRefreshName.Refresh)
         {
             ToRefreshLayout((int)ELayoutName.RoomListRefresh);
 

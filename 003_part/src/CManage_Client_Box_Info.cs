@@ -1,3 +1,4 @@
+using FDAsset;
 using UnityEngine;
 
 /// <summary>
@@ -22,7 +23,7 @@ public class CManage_Client_Box_Info : AManage_Box
 
     public override void ToRefreshLayout(int theNum)
     {
-        if (theNum == -1)
+        if (theNum == (int)EXRefreshName.Refresh)
         {
             // dataStr is read only on a full refresh, so set it before opening.
             textC.SetTextContent((int)ETextName.InfoText, dataStr);

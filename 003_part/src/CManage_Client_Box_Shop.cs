@@ -1,3 +1,4 @@
+using FDAsset;
 using UnityEngine;
 
 /// <summary>
@@ -31,13 +32,12 @@ public class CManage_Client_Box_Shop : AManage_Box
 
     public override void ToRefreshLayout(int theNum)
     {
-        // GoodsListRefresh is 0, so this branch runs only for theNum -5, the one caller-given
-        // value that re-reads the shop string.
-        if (theNum == (int)ELayoutName.GoodsListRefresh - 5)
+        // The shop string is read once, when the box loads.
+        if (theNum == (int)EXRefreshName.Init)
         {
             shopDataStrs = SData_Client.shopDatasStr.Split('|');
         }
-        if (theNum == -1)
+        if (theNum == (int)EXRefreshName.Refresh)
         {
             ToRefreshLayout((int)ELayoutName.GoodsListRefresh);
             ToRefreshLayout((int)ELayoutName.GoodsSingleRefresh);

@@ -1,3 +1,4 @@
+using FDAsset;
 using UnityEngine;
 
 /// <summary>
@@ -17,7 +18,7 @@ public class CManage_Client_Box_Wait : AManage_Box
 
     public override void ToRefreshLayout(int theNum)
     {
-        if (theNum == -1)
+        if (theNum == (int)EXRefreshName.Refresh)
         {
             textC.SetTextContent((int)ETextName.InfoText, dataStr);
         }

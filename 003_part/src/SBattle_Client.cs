@@ -17,10 +17,10 @@ public class SBattle_Client {
 	/// checking cats before dogs; if none is due, the round count advances.
 	/// </summary>
 	public static void RoundUpdate(){
-		AManage_Box currentBoxC = SManage_Box.GetBoxC (9);
+		AManage_Box currentBoxC = SManage_Box.GetBoxC ((int)MiveVik_Client.EBox.CManage_Client_Box_Battle);
 		if (currentBoxC != null) {
-			currentBoxC.ToRefreshLayout (1);
-			currentBoxC.ToRefreshLayout (3);
+			currentBoxC.ToRefreshLayout ((int)CManage_Client_Box_Battle.ELayoutName.DogListRefresh);
+			currentBoxC.ToRefreshLayout ((int)CManage_Client_Box_Battle.ELayoutName.CatListRefresh);
 		}
 		// The bars refresh above even while paused; isRun is false while a unit is acting.
 		if (!isRun) {
@@ -75,8 +75,8 @@ public class SBattle_Client {
 		}
 
 		if (isBattleEnd) {
-			// Either side being empty ends the battle; scene 2 is the hub.
-			SManage_Scene.SwitchScene (2);
+			// Either side being empty ends the battle, back in the house.
+			SManage_Scene.SwitchScene ((int)MiveVik_Client.EScene.Client_House);
 		}
 	}
 

@@ -73,7 +73,7 @@ public class SBattle_Client_Cube {
 			if (Random.Range (1, 11) <= 7) {
 				Transform currentTra = SManage_Box.CreateUi ("Battle_Cube");
 				currentTra.localPosition = new Vector3 (currentTra.localPosition.x + i * 60, currentTra.localPosition.y, currentTra.localPosition.z);
-				currentTra.SetParent (SManage_Box.GetBoxC (10).fixedTra);
+				currentTra.SetParent (SManage_Box.GetBoxC ((int)MiveVik_Client.EBox.CManage_Client_Box_Fight).fixedTra);
 				CBattle_Client_Cube currentC = currentTra.gameObject.AddComponent<CBattle_Client_Cube> ();
 
 				int tempRandomInt = Random.Range (1, 4);

@@ -125,10 +125,10 @@ public class SBattle_Client_Unit {
 			theTargetUnitC.ToDestroy ();
 			SBattle_Client.CheckBattleResult ();
 		}
-		AManage_Box currentBoxC = SManage_Box.GetBoxC (9);
+		AManage_Box currentBoxC = SManage_Box.GetBoxC ((int)MiveVik_Client.EBox.CManage_Client_Box_Battle);
 		if (currentBoxC != null) {
-			currentBoxC.ToRefreshLayout (1);
-			currentBoxC.ToRefreshLayout (3);
+			currentBoxC.ToRefreshLayout ((int)CManage_Client_Box_Battle.ELayoutName.DogListRefresh);
+			currentBoxC.ToRefreshLayout ((int)CManage_Client_Box_Battle.ELayoutName.CatListRefresh);
 		}
 	}
 

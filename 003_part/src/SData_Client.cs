@@ -227,7 +227,7 @@ public class SData_Client  {
             AManage_Box boxC = SManage_Box.GetBoxC((int)MiveVik_Client.EBox.CManage_Client_Box_House);
             if (boxC != null)
             {
-                boxC.textC.SetTextContent(0, SData_Client.catGold.ToString());
+                boxC.textC.SetTextContent((int)CManage_Client_Box_House.ETextName.CatGoldText, SData_Client.catGold.ToString());
             }
         }
         get {
