@@ -27,11 +27,10 @@ public class CManage_Slider
             // all sliders in this group share one handler.
             theEntry.callback.AddListener(theBoxC.SliderButtonDrag);
             theTrigger.delegates.Add(theEntry);
-            string sliderTraIndexStr = sliderTraIndex.ToString();
             // Each child is renamed to its index ("0", "1", ...) so a drag handler can recover
             // which slider fired from the object name; renaming children elsewhere breaks that
             // mapping.
-            sliderTra.name = sliderTraIndexStr;
+            sliderTra.name = sliderTraIndex.ToString();
             sliderTraIndex++;
         }
     }

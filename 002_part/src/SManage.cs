@@ -45,7 +45,6 @@ public class SManage
         {
             if (value == null)
                 return;
-            int num = 0;
             foreach (Hashtable hashNameAndCObj in value)
             {
                 foreach (DictionaryEntry hashNameAndCEntry in hashNameAndCObj)
@@ -54,7 +53,6 @@ public class SManage
                     // or overlapping sets, fails partway through.
                     hashNameAndClassC.Add(hashNameAndCEntry.Key, hashNameAndCEntry.Value);
                 }
-                num++;
             }
         }
     }
@@ -88,7 +86,6 @@ public class SManage
         {
             if (value == null)
                 return;
-            int num = 0;
             foreach (Hashtable hashNameAndAObj in value)
             {
                 foreach (DictionaryEntry hashNameAndAEntry in hashNameAndAObj)
@@ -112,7 +109,6 @@ public class SManage
                         hashNameAndMaterialAsset.Add(hashNameAndAEntry.Key, hashNameAndAEntry.Value);
                     }
                 }
-                num++;
             }
         }
     }

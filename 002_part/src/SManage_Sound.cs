@@ -63,8 +63,7 @@ public class SManage_Sound
     /// <param name="theIsLoop"></param>
     public static void PlayBackground(AudioClip theAudioClip, bool theIsLoop)
     {
-        AudioClip nowAudioClip = theAudioClip;
-        if (nowAudioClip != null)
+        if (theAudioClip != null)
         {
             // Clips are compared by name, so a different clip with the same name will not restart,
             // and neither does the loop flag change.
@@ -73,7 +72,7 @@ public class SManage_Sound
                 currentAudioClipName = theAudioClip.name;
                 audioSource.Stop();
                 audioSource.loop = theIsLoop;
-                audioSource.clip = nowAudioClip;
+                audioSource.clip = theAudioClip;
                 audioSource.Play();
             }
         }
@@ -84,11 +83,10 @@ public class SManage_Sound
     /// <param name="theAudioClip"></param>
     public static void PlayOneShot(AudioClip theAudioClip)
     {
-        AudioClip nowAudioClip = theAudioClip;
-        if (nowAudioClip != null)
+        if (theAudioClip != null)
         {
             // One-shots share the music source, so its volume setting scales them too.
-            audioSource.PlayOneShot(nowAudioClip);
+            audioSource.PlayOneShot(theAudioClip);
         }
     }
     /// <summary>

@@ -96,10 +96,9 @@ public class CBattle_Client_Unit : SBattle_Client_Unit.IUnit {
 		AManage_Box currentBoxC = SManage_Box.GetBoxC ((int)MiveVik_Client.EBox.CManage_Client_Box_Battle);
 		if (currentBoxC != null) {
 			int currentSelectInt = currentBoxC.singleC.GetCurrentSingle ((int)CManage_Client_Box_Battle.ESingleName.DogSingle);
-			int tempInt = currentSelectInt; 
 			// A selection past the end of the dog list means no target and no attack.
-			if (tempInt <= SBattle_Client_Unit.listDogUnitC.Count - 1) {
-				targetUnitC = SBattle_Client_Unit.listDogUnitC [tempInt];
+			if (currentSelectInt <= SBattle_Client_Unit.listDogUnitC.Count - 1) {
+				targetUnitC = SBattle_Client_Unit.listDogUnitC [currentSelectInt];
 			}
 		}
 

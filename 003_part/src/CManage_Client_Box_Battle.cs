@@ -100,21 +100,20 @@ public class CManage_Client_Box_Battle : AManage_Box {
             // and hidden.
             for (int i = 0; i <= layoutCount - 1; i++)
             {
-                int listIndex = i;
-                if (listIndex <= SBattle_Client_Unit.listDogUnitC.Count - 1)
+                if (i <= SBattle_Client_Unit.listDogUnitC.Count - 1)
                 {
-                    singleC.SetTextContent((int)ESingleName.DogSingle, i, SBattle_Client_Unit.listDogUnitC[listIndex].unitName);
+                    singleC.SetTextContent((int)ESingleName.DogSingle, i, SBattle_Client_Unit.listDogUnitC[i].unitName);
                     singleC.SetActive((int)ESingleName.DogSingle, i, (int)EXActiveName.Active);
 
                     texBarC.SetTexBarPercent((int)ETexBarName.DogHpTexBar + i,
-                        SBattle_Client_Unit.listDogUnitC[listIndex].hp / (SBattle_Client_Unit.listDogUnitC[listIndex].maxHp * 1f));
+                        SBattle_Client_Unit.listDogUnitC[i].hp / (SBattle_Client_Unit.listDogUnitC[i].maxHp * 1f));
                     texBarC.SetActive((int)ETexBarName.DogHpTexBar + i, (int)EXActiveName.Active);
                     // Charge fraction of rounds elapsed. For example, with beforeAttackRound 10,
                     // roundCount 7 and interval 10, the bar is 1 - 3/10 = 0.7. An interval of 0
                     // divides by zero in float.
                     texBarC.SetTexBarPercent((int)ETexBarName.DogIntervalTexBar + i,
-                        1 - (SBattle_Client_Unit.listDogUnitC[listIndex].beforeAttackRound - SBattle_Client.roundCount)
-                        / (SBattle_Client_Unit.listDogUnitC[listIndex].roundIntervalInt * 1f));
+                        1 - (SBattle_Client_Unit.listDogUnitC[i].beforeAttackRound - SBattle_Client.roundCount)
+                        / (SBattle_Client_Unit.listDogUnitC[i].roundIntervalInt * 1f));
                     texBarC.SetActive((int)ETexBarName.DogIntervalTexBar + i, (int)EXActiveName.Active);
                 }
                 else
@@ -180,7 +179,7 @@ public class CManage_Client_Box_Battle : AManage_Box {
                     && SBattle_Client_Unit.currentRoundUnitC.eCamp
                     == SBattle_Client_Unit.ECamp.Cat)
                 {
-                    buttonC.SetEnable((int)i, true);
+                    buttonC.SetEnable(i, true);
                     buttonC.SetTextContent(i, string.Empty);
 
                     buttonC.SetEnable((int)EButtonName.FightButton, true);

@@ -47,12 +47,11 @@ public class CManage_Client_Box_Shop : AManage_Box
             int childCount = singleC.singleTras[(int)ESingleName.GoodsSingle].childCount;
             for (int i = 0; i <= childCount - 1; i++)
             {
-                int index = i;
                 // An entry list that starts with "-1" blanks every row.
-                if (index <= shopDataStrs.Length - 1 && shopDataStrs[0] != "-1")
+                if (i <= shopDataStrs.Length - 1 && shopDataStrs[0] != "-1")
                 {
                     // Example "Cat_Tom_CatGold:100" shows as "Tom(CatGold:100)".
-                    string[] theStrs = shopDataStrs[index].Split('_');
+                    string[] theStrs = shopDataStrs[i].Split('_');
                     if (theStrs[0] == "Cat")
                     {
                         singleC.SetTextContent((int)ESingleName.GoodsSingle, i, theStrs[1] + "(" + theStrs[2] + ")");
@@ -66,8 +65,7 @@ public class CManage_Client_Box_Shop : AManage_Box
         }
         else if (theNum == (int)ELayoutName.GoodsSingleRefresh)
         {
-            int currentSingle = singleC.GetCurrentSingle((int)ESingleName.GoodsSingle);
-            int index = currentSingle;
+            int index = singleC.GetCurrentSingle((int)ESingleName.GoodsSingle);
             // Uses the selected row directly as the entry index; a row with no entry has nothing to buy.
             if (index > shopDataStrs.Length - 1 || shopDataStrs[0] == "-1")
             {
@@ -132,8 +130,7 @@ public class CManage_Client_Box_Shop : AManage_Box
         }
         else if (theIndex == (int)EButtonName.BuyButton)
         {
-            int currentSingle = singleC.GetCurrentSingle((int)ESingleName.GoodsSingle);
-            int index = currentSingle;
+            int index = singleC.GetCurrentSingle((int)ESingleName.GoodsSingle);
             string[] tempStrs = shopDataStrs[index].Split('_');
             string[] theitemStrs = tempStrs[2].Split(':');
 
