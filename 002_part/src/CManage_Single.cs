@@ -57,8 +57,8 @@ public class CManage_Single{
 			chooseSprites[countInt_1] = null;//为了可以为空
 			//建立事件监听
 			countInt_2 = 0;
-			foreach(Transform trass in tra){
-				EventTrigger eventTrigger = trass.gameObject.AddComponent<EventTrigger>();
+			foreach(Transform subTra in tra){
+				EventTrigger eventTrigger = subTra.gameObject.AddComponent<EventTrigger>();
 				eventTrigger.delegates = new List<EventTrigger.Entry>();
 				//按下
 				EventTrigger.Entry pointerDown = new EventTrigger.Entry();  
@@ -69,7 +69,7 @@ public class CManage_Single{
 				
 				// Named "row/child", e.g. "1/2" for the third child of the second row, so
 				// SingleButtonDown can parse both indexes.
-				trass.name = countInt_1.ToString() + "/" + countInt_2.ToString();
+				subTra.name = countInt_1.ToString() + "/" + countInt_2.ToString();
 				countInt_2 ++;
 			}
 			// Starts every row on its first child; since the entry is -1, the guard in

@@ -144,8 +144,8 @@ public class CManage_Client_Box_Fight : AManage_Box {
                         }
                         else
                         {
-                            CBattle_Client_Cube bclc = hitCollider.collider.GetComponent<CBattle_Client_Cube>();
-                            if (bclc != null)
+                            CBattle_Client_Cube hitCubeC = hitCollider.collider.GetComponent<CBattle_Client_Cube>();
+                            if (hitCubeC != null)
                             {
                                 // The check runs before the increment, so power can reach 11 and
                                 // the bar can exceed 1 (11/10).
@@ -155,7 +155,7 @@ public class CManage_Client_Box_Fight : AManage_Box {
                                     texBarC.SetTexBarPercent((int)ETexBarName.PowerTexBar, currentCubePower / 10f);
                                 }
 
-                                bclc.ToHurt(1);
+                                hitCubeC.ToHurt(1);
                             }
                         }
                     }
