@@ -43,7 +43,7 @@ public class CManage_Client_Box_Battle : AManage_Box {
     }
 
     /// <summary>
-    /// CatButton (4) through CatButtonE (7) is four cat slots, and SkillButton (1) through
+    /// CatButton (5) through CatButtonE (7) is three cat slots, and SkillButton (1) through
     /// SkillButtonE (3) is three skill slots.
     /// </summary>
     public enum EButtonName
